@@ -1,0 +1,98 @@
+using System;
+
+using DSPL;
+
+using Zalrotor.RF.RSA.Shared;
+
+namespace Zalrotor.RF.RSA.DSPLWrapper
+{
+	public partial class Helper
+	{
+		#region Helpers
+		public static unsafe void CopyIQ32(VecCplx32* i, IQArray o, int n)
+		{
+			CopyIQ32(i, o, n, 0);
+		}
+		public static unsafe void CopyIQ32(VecCplx32* i, IQArray o)
+		{
+			// Copies the whole native vector, taking the length from its count field rather than
+			// from the managed array.
+			CopyIQ32(i, o, (*i).count, 0);
+		}
+        /// <summary>
+        /// Managed to native copies take their length from the source array and start at offset 0.
+        /// </summary>
+        public static unsafe void CopyIQ64(IQDoubleArray i, VecCplx64* o)
+        {
+			CopyIQ64(i, o, 0, i.Count);
+        }
+		public static unsafe void CopyIQ64(VecCplx64* i, IQDoubleArray o)
+		{
+			int n = (*i).count;
+			CopyIQ64(i, o, n);
+		}
+
+        public static unsafe void CopyFloat(FloatArray i, VecReal32* o)
+        {
+			CopyFloat(i, o, 0, i.Count);
+        }
+		public static unsafe void CopyFloat(VecReal32* i, FloatArray o)
+		{
+			int n = (*i).count;
+			CopyFloat(i, o, n);
+		}
+        public static unsafe void CopyDouble(DoubleArray i, VecReal64* o)
+        {
+			CopyDouble(i, o, 0, i.Count);
+        }
+		/// <summary>
+		/// Native to managed copies write from offset 0 of the destination.
+		/// </summary>
+		public static unsafe void CopyDouble(VecReal64* i, DoubleArray o, int n)
+		{
+			CopyDouble(i, o, 0, n);
+		}
+		public static unsafe void CopyDouble(VecReal64* i, DoubleArray o)
+		{
+			int n = (*i).count;
+			CopyDouble(i, o, 0, n);
+		}
+		public static unsafe void CopyShort(ShortArray i, VecInt16* o)
+		{
+            CopyShort(i, o, 0, i.Count);
+		}
+		public static unsafe void CopyShort(VecInt16* i, ShortArray o)
+		{
+			int n = (*i).count;
+			CopyShort(i, o, n);
+		}
+        public static unsafe void CopyInt(IntArray i, VecInt32* o)
+        {
+			CopyInt(i, o, 0, i.Count);
+        }
+		public static unsafe void CopyInt(VecInt32* i, IntArray o)
+		{
+			int n = (*i).count;
+			CopyInt(i, o, n);
+		}
+		public static unsafe void CopyUInt(UIntArray i, VecUInt32* o)
+		{
+            CopyUInt(i, o, 0, i.Count);
+		}
+		public static unsafe void CopyUInt(VecUInt32* i, UIntArray o)
+		{
+			int n = (*i).count;
+			CopyUInt(i, o, n);
+		}
+		/// <summary>
+		/// Reads unsigned values into a signed array, so the length comes from the native count as
+		/// in the other overloads.
+		/// </summary>
+		public static unsafe void CopyUIntToInt(VecUInt32* i, IntArray o)
+		{
+			int count = (*i).count;
+			CopyUIntToInt(i, o, count);
+		}
+		#endregion
+	}
+}

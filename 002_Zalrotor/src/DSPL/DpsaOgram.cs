@@ -1,0 +1,14 @@
+namespace DSPL
+{
+    using Microsoft.Win32;
+    using Zalrotor.RF.Lancer.GPMeasDSP;
+    using Zalrotor.RF.RSA.Shared;
+    using Zalrotor.RF.RSA.Shared.VaryBW;
+
+    /// <summary>
+    /// This class has no members.
+    /// </summary>
+    public class DpsaOgram
+    {
+    }
+}

@@ -1,0 +1,47 @@
+namespace Zalrotor.RF.Lancer.GPMeasDSP
+{
+    using System;
+    using DSPL;
+
+    public partial class AmpVsTime : IDisposable
+    {
+        private unsafe SWZeroSpan* m_meas;
+        private unsafe VecCplx32* m_input;
+        private unsafe VecReal32* m_output;
+        private double m_maxSpan;
+        private double m_maxSampleFreq;
+        private double m_outFreq;
+        private int m_filterPreCharge;
+        private double m_reqFilBW;
+        private int m_decimationFactor;
+
+        /// <summary>
+        /// Both overloads pass straight through to the native zero-span code, so any bound on the
+        /// inputs comes from there.
+        /// </summary>
+        public static double GetMaxRBW(double sampleFreq, double maxSampleFreq) =>
+            NativeMethods.SWZeroSpanGetMaxRBW(sampleFreq, maxSampleFreq);
+
+        public static double GetMaxRBW(double maxSampleFrequency) =>
+            NativeMethods.SWZeroSpanGetMaxRBW(maxSampleFrequency);
+
+        /// <summary>
+        /// Native buffers are released only on an explicit Dispose; a finalizer call with false
+        /// frees nothing.
+        /// </summary>
+        protected virtual void Dispose(bool A_0)
+        {
+            if (A_0)
+            {
+                this.Destroy();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            // No finalizer work remains once Destroy has run.
+            GC.SuppressFinalize(this);
+        }
+    }
+}

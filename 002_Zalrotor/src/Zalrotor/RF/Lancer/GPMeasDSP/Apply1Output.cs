@@ -1,0 +1,31 @@
+namespace Zalrotor.RF.Lancer.GPMeasDSP
+{
+    using System;
+    using DSPL;
+
+    public partial class Apply1Output : IDisposable
+    {
+        /// <summary>
+        /// Vector is a raw native pointer. Release goes through Destroy, reached only on an
+        /// explicit Dispose.
+        /// </summary>
+        public bool DetectorValid;
+        public DetectorType Detector;
+        public unsafe VecReal32* Vector;
+        public int Index;
+
+        protected virtual void Dispose(bool A_0)
+        {
+            if (A_0)
+            {
+                this.Destroy();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+namespace Zalrotor.RF.Lancer.GPMeasDSP
+{
+    using System;
+    using DSPL;
+    using Zalrotor.RF.RSA.Shared;
+
+    public partial class DigitalZoomMCpp : IDisposable
+    {
+        private float origCenterFreq;
+        private float origSpan;
+        private float origSampFreq;
+        private unsafe DigitalZoom* pDZ;
+        private unsafe VecCplx32* m_dataBuf;
+        private unsafe VecReal32* m_specBuf;
+        private bool m_disposed;
+        private bool m_initialized;
+
+        public unsafe bool Initialize(float origCenterFreq, float origSpan, float origSampFreq)
+        {
+            bool flag1;
+            try
+            {
+                DigitalZoom* zoomPtr2;
+                // The 248 here must match the size passed to OperatorDelete in Destroy, because
+                // the native allocator is sized per call.
+                DigitalZoom* zoomPtr1 = (DigitalZoom*) NativeMethods.OperatorNew(248UL);
+                bool flag2 = false;
+                // If the native constructor throws, flag2 stays false and the raw block is freed,
+                // so nothing leaks; on success ownership passes to pDZ.
+                try
+                {
+                    if (zoomPtr1 != null)
+                    {
+                        zoomPtr2 = NativeMethods.DigitalZoomConstruct(zoomPtr1, origCenterFreq, origSpan, origSampFreq);
+                    }
+                    else
+                    {
+                        // A failed allocation leaves pDZ null, and Initialize still reports
+                        // success.
+                        zoomPtr2 = null;
+                    }
+                    flag2 = true;
+                }
+                finally
+                {
+                    if (!flag2)
+                    {
+                        NativeMethods.OperatorDelete(zoomPtr1, 248UL);
+                    }
+                }
+                this.pDZ = zoomPtr2;
+            }
+            catch (Exception)
+            {
+                // Any construction exception leaves m_initialized false.
+                flag1 = false;
+                return flag1;
+            }
+            this.m_initialized = true;
+            return true;
+        }
+
+        protected virtual void Dispose(bool A_0)
+        {
+            if (A_0)
+            {
+                this.Destroy();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,108 @@
+namespace Zalrotor.RF.Lancer.GPMeasDSP
+{
+    using DSPL;
+    using System;
+    using Zalrotor.RF.RSA.Shared;
+
+    public partial class InstantaneousVectorMeasurements : IDisposable
+    {
+        private bool m_enableTriggerOffset;
+        private unsafe InstantVectorMeas* m_meas;
+        private unsafe VecCplx32* m_input;
+        private unsafe VecReal32* m_output;
+        private unsafe VecCplx32* m_resamplerOutput;
+        private unsafe PhaseResampler* m_resampler;
+        private bool write;
+
+        public bool EnableTriggerOffset
+        {
+            get => 
+                this.m_enableTriggerOffset;
+            set => 
+                this.m_enableTriggerOffset = value;
+        }
+
+        /// <summary>
+        /// This is zero unless trigger offset is enabled, since the resampler is only consulted in
+        /// that mode.
+        /// </summary>
+        public unsafe int PreCharge
+        {
+            get
+            {
+                if (this.m_enableTriggerOffset)
+                {
+                    return NativeMethods.PhaseResamplerGetPreCharge(this.m_resampler);
+                }
+                return 0;
+            }
+        }
+
+        public int GetMaximumAnalysisWindowLength() => 
+            500000;
+
+        /// <summary>
+        /// Phases are taken relative to the sample nearest referenceX, then folded into ±180°. For
+        /// example, 170 − (−170) = 340 becomes −20.
+        /// </summary>
+        private unsafe void CopyWrappedPhaseOutput(VecReal32* input, FloatArray output, int start, double startX, double perPoint, double referenceX)
+        {
+            // The reference index is clamped into [0, size−1]. An empty input vector would give
+            // index −1.
+            int num1 = RSAMath.RoundInt((referenceX - startX) * perPoint) + start;
+            num1 = Math.Max(0, num1);
+            int num2 = NativeMethods.VectorSize((VecBase*) input);
+            num1 = Math.Min(num2 - 1, num1);
+            float num4 = *(NativeMethods.VectorElementAt((VecBase*) input, num1));
+            output.Count = num2;
+            for (int num3 = 0; num3 < num2; num3++)
+            {
+                float num5 = (float) ((double) *(NativeMethods.VectorElementAt((VecBase*) input, num3)) - (double) num4);
+                // Only one 360° fold is applied, so differences beyond ±540° stay out of range.
+                if (num5 < -180f)
+                {
+                    num5 += 360f;
+                }
+                else if (num5 > 180f)
+                {
+                    num5 -= 360f;
+                }
+                output[num3] = num5;
+            }
+        }
+
+        /// <summary>
+        /// This works like CopyWrappedPhaseOutput but keeps the unwrapped difference, with no ±180°
+        /// folding.
+        /// </summary>
+        private unsafe void CopyPhaseOutput(VecReal32* input, FloatArray output, int start, double startX, double perPoint, double referenceX)
+        {
+            int num1 = RSAMath.RoundInt((referenceX - startX) * perPoint) + start;
+            num1 = Math.Max(0, num1);
+            int num2 = NativeMethods.VectorSize((VecBase*) input);
+            num1 = Math.Min(num2 - 1, num1);
+            float* numPtr1 = NativeMethods.VectorElementAt((VecBase*) input, num1);
+            float num4 = *numPtr1;
+            output.Count = num2;
+            for (int num3 = 0; num3 < num2; num3++)
+            {
+                float* numPtr2 = NativeMethods.VectorElementAt((VecBase*) input, num3);
+                output[num3] = (float) ((double) *numPtr2 - (double) num4);
+            }
+        }
+
+        protected virtual void Dispose(bool A_0)
+        {
+            if (A_0)
+            {
+                this.Destroy();
+            }
+        }
+
+        public void Dispose()
+        {
+            this.Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}
