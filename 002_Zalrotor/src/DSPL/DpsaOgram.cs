@@ -3,7 +3,6 @@ namespace DSPL
     using Microsoft.Win32;
     using Zalrotor.RF.Lancer.GPMeasDSP;
     using Zalrotor.RF.RSA.Shared;
-    using Zalrotor.RF.RSA.Shared.VaryBW;
 
     /// <summary>
     /// This class has no members.

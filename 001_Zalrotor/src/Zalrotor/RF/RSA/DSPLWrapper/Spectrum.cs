@@ -92,6 +92,13 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 			Helper.CopyFloat(m_vecReal32Out, dst, vecReal32Out->count);
 		}
 		// ----- private members
+		private unsafe void Init()
+		{
+			m_vecReal32In = (VecReal32*)NativeMethods.VectorNew(sizeof(float));
+			m_vecReal32Out = (VecReal32*)NativeMethods.VectorNew(sizeof(float));
+			m_vecCplx32In = (VecCplx32*)NativeMethods.VectorNew(sizeof(Cplx32));
+		}
+
 		private WindowType GetNativeWindowType(DsplWindowType winType)
 		{
 			return (WindowType)winType;
@@ -119,6 +126,32 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		{
 			Dispose(true);
 			GC.SuppressFinalize(this);
+		}
+
+		/// <summary>
+		/// Releases the native spectrum and the staging vectors, once.
+		/// </summary>
+		private unsafe void HardDispose()
+		{
+			if (!m_disposed)
+			{
+				m_disposed = true;
+				NativeMethods.VectorDelete((VecBase*)m_vecReal32In);
+				NativeMethods.VectorDelete((VecBase*)m_vecReal32Out);
+				NativeMethods.VectorDelete((VecBase*)m_vecCplx32In);
+				Module1.delete(m_pDspl, (uint)Marshal.SizeOf(typeof(DSPL.Spectrum)));
+				m_pDspl = null;
+			}
+		}
+
+		/// <summary>
+		/// Frees the staging vectors' elements only; the next Apply sizes them again.
+		/// </summary>
+		private unsafe void UnallocatedMemory()
+		{
+			NativeMethods.VectorResize((VecBase*)m_vecReal32In, 0);
+			NativeMethods.VectorResize((VecBase*)m_vecReal32Out, 0);
+			NativeMethods.VectorResize((VecBase*)m_vecCplx32In, 0);
 		}
         #endregion
 

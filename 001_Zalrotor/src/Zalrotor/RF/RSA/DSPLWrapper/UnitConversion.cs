@@ -1,3 +1,4 @@
+using DSPL;
 using Zalrotor.RF.RSA.Shared;
 
 namespace Zalrotor.RF.RSA.DSPLWrapper

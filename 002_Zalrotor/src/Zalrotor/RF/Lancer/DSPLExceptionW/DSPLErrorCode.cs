@@ -1,5 +1,3 @@
-using RSA_API;
-
 namespace Zalrotor.RF.Lancer.DSPLExceptionW
 {
     /// <summary>

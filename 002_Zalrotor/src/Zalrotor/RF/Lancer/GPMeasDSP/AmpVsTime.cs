@@ -26,6 +26,20 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             NativeMethods.SWZeroSpanGetMaxRBW(maxSampleFrequency);
 
         /// <summary>
+        /// Frees the native measurement and its buffers; the null pointers left behind make a
+        /// second call a no-op.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            NativeMethods.OperatorDelete(this.m_meas, (ulong) sizeof(SWZeroSpan));
+            NativeMethods.VectorDelete((VecBase*) this.m_input);
+            NativeMethods.VectorDelete((VecBase*) this.m_output);
+            this.m_meas = null;
+            this.m_input = null;
+            this.m_output = null;
+        }
+
+        /// <summary>
         /// Native buffers are released only on an explicit Dispose; a finalizer call with false
         /// frees nothing.
         /// </summary>

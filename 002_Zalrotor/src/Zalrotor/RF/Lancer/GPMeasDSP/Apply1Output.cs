@@ -14,6 +14,15 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         public unsafe VecReal32* Vector;
         public int Index;
 
+        /// <summary>
+        /// Frees the native vector; the null left behind makes a second call a no-op.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            NativeMethods.VectorDelete((VecBase*) this.Vector);
+            this.Vector = null;
+        }
+
         protected virtual void Dispose(bool A_0)
         {
             if (A_0)

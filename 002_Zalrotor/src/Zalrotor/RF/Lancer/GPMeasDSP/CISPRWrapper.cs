@@ -151,6 +151,21 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         #region IDisposable Members
 
         /// <summary>
+        /// Releases the native detector once: its destructor, then delete with the 1424 bytes
+        /// allocated in the constructor. The null pointer left behind makes a second call a no-op.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            CISPRDetector* pCISPR = m_dspl;
+            if (pCISPR != null)
+            {
+                NativeMethods.CISPRDetectorDestruct(pCISPR);
+                Module1.delete((void*)pCISPR, 1424ul);
+                m_dspl = null;
+            }
+        }
+
+        /// <summary>
         /// IDisposable Required Method
         /// </summary>
         /// <param name="disposing"></param>

@@ -60,6 +60,23 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             return true;
         }
 
+        /// <summary>
+        /// Frees the native zoom and its buffers, once, with the 248 bytes used in Initialize.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            if (!this.m_disposed)
+            {
+                this.m_disposed = true;
+                NativeMethods.OperatorDelete(this.pDZ, 248UL);
+                this.pDZ = null;
+                NativeMethods.VectorDelete((VecBase*) this.m_dataBuf);
+                NativeMethods.VectorDelete((VecBase*) this.m_specBuf);
+                this.m_dataBuf = null;
+                this.m_specBuf = null;
+            }
+        }
+
         protected virtual void Dispose(bool A_0)
         {
             if (A_0)

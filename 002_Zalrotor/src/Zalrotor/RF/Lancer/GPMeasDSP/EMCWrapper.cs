@@ -96,6 +96,20 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             return false;
         }
 
+        /// <summary>
+        /// Releases the native detector once; the 0x660 must equal the allocation size.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            EMCDetector* dspl = this.m_dspl;
+            if (dspl != null)
+            {
+                NativeMethods.EMCDetectorDestruct(dspl);
+                NativeMethods.OperatorDelete(dspl, 0x660UL);
+                this.m_dspl = null;
+            }
+        }
+
         protected virtual void Dispose(bool A_0)
         {
             if (A_0)

@@ -1,8 +1,6 @@
 namespace Zalrotor.RF.Lancer.GPMeasDSP
 {
-    using Zalrotor.RF.SA.BaseDSPL;
     using Zalrotor.RF.Lancer.DSPLExceptionW;
-    using Zalrotor.RF.BP.Debug;
 
     public enum EMCFilterType
     {

@@ -68,6 +68,27 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             return true;
         }
 
+        /// <summary>
+        /// Closes and frees the native reader and its data vector, once; the 1168 must equal the
+        /// allocation size.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            if (!this.m_disposed)
+            {
+                this.m_disposed = true;
+                IQTReader* reader = this.pIQT;
+                if (reader != null)
+                {
+                    NativeMethods.IQTReaderDestruct(reader);
+                    NativeMethods.OperatorDelete(reader, 1168UL);
+                    this.pIQT = null;
+                }
+                NativeMethods.VectorDelete((VecBase*) this.m_inpData);
+                this.m_inpData = null;
+            }
+        }
+
         protected virtual void Dispose(bool A_0)
         {
             if (A_0)

@@ -14,6 +14,15 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         private unsafe PhaseResampler* m_resampler;
         private bool write;
 
+        /// <summary>
+        /// Creates the native phase resampler that PreCharge consults when trigger offset is on.
+        /// </summary>
+        public unsafe InstantaneousVectorMeasurements()
+        {
+            PhaseResampler* resampler = (PhaseResampler*) NativeMethods.OperatorNew((ulong) sizeof(PhaseResampler));
+            this.m_resampler = NativeMethods.PhaseResamplerConstruct(resampler);
+        }
+
         public bool EnableTriggerOffset
         {
             get => 
@@ -89,6 +98,24 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                 float* numPtr2 = NativeMethods.VectorElementAt((VecBase*) input, num3);
                 output[num3] = (float) ((double) *numPtr2 - (double) num4);
             }
+        }
+
+        /// <summary>
+        /// Frees the native objects and vectors; the null pointers left behind make a second call
+        /// a no-op.
+        /// </summary>
+        private unsafe void Destroy()
+        {
+            NativeMethods.OperatorDelete(this.m_resampler, (ulong) sizeof(PhaseResampler));
+            NativeMethods.OperatorDelete(this.m_meas, (ulong) sizeof(InstantVectorMeas));
+            NativeMethods.VectorDelete((VecBase*) this.m_input);
+            NativeMethods.VectorDelete((VecBase*) this.m_output);
+            NativeMethods.VectorDelete((VecBase*) this.m_resamplerOutput);
+            this.m_resampler = null;
+            this.m_meas = null;
+            this.m_input = null;
+            this.m_output = null;
+            this.m_resamplerOutput = null;
         }
 
         protected virtual void Dispose(bool A_0)
