@@ -68,11 +68,20 @@ public class SpectrumTests
         Assert.True(Apply(hann, Cosine(8.5))[20] < Apply(uniform, Cosine(8.5))[20] - 20);
     }
 
-    [Fact]
-    public void DisposingTwiceIsHarmless()
+    private class FreeingSpectrum : Spectrum
     {
-        var spectrum = new Spectrum(64);
+        public FreeingSpectrum() : base(64, DsplWindowType.Uniform) { }
+
+        public void FreeBuffers() => Dispose(false);
+    }
+
+    [Fact]
+    public void FreeingTheBuffersKeepsItUsableAndDisposingTwiceIsHarmless()
+    {
+        var spectrum = new FreeingSpectrum();
         Apply(spectrum, Cosine(8));
+        spectrum.FreeBuffers();
+        Assert.Equal(26.99, Apply(spectrum, Cosine(8))[8], 2);
         spectrum.Dispose();
         spectrum.Dispose();
     }
