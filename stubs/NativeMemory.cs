@@ -43,8 +43,12 @@ namespace DSPL
 		public static void VectorResize(VecBase* v, int count)
 		{
 			if (count == 0)
+			{
 				NativeMemory.Free(v->data);
-			v->data = count == 0 ? null : NativeMemory.Realloc(v->data, (nuint)(count * v->elementSize));
+				v->data = null;
+			}
+			else
+				v->data = NativeMemory.Realloc(v->data, (nuint)(count * v->elementSize));
 			v->count = count;
 		}
 
