@@ -101,6 +101,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         {
             bool simulation;
 
+            RegistryKey rkeySoftware = null;
             RegistryKey rkeyRSA = null;
             RegistryKey rkeyZalrotor = null;
             object value = null;
@@ -111,7 +112,8 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                 m_simAcqs = 0;
 
                 // Obtain the registry storage object
-                rkeyRSA = Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Zalrotor");
+                rkeySoftware = Registry.LocalMachine.OpenSubKey("Software");
+                rkeyRSA = rkeySoftware.OpenSubKey("Zalrotor");
 
                 if (rkeyRSA == null)
                     return false; // RSA registry not created, so no simulation hook
@@ -144,6 +146,13 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             {
                 // Any registry failure, such as access denied, is treated as not simulating.
                 return false;
+            }
+            finally
+            {
+                // Every key opened here is closed on each path.
+                rkeyZalrotor?.Dispose();
+                rkeyRSA?.Dispose();
+                rkeySoftware?.Dispose();
             }
 
             return simulation;

@@ -151,6 +151,20 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         {
             DPxProcessing* pDPxPDSP;
 
+            // Delete the existing pDSP if created here
+            if (m_createdDSP)
+            {
+                // Rebinding, to a caller's pointer or to a new object, first frees any object this
+                // wrapper created, so neither leaks it.
+                pDPxPDSP = m_pDSP;
+                if (pDPxPDSP != null)
+                {
+                    Module1.pz(pDPxPDSP);
+                    Module1.delete((void*)pDPxPDSP, 25192ul);
+                }
+                m_pDSP = null;
+            }
+
             // A null pointer means this object allocates and owns its own native object.
             if (pDSP == null)
             {
@@ -184,18 +198,6 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             }
             else
             {
-                // Delete the existing pDSP if created here
-                if (m_createdDSP)
-                {
-                    // Rebinding to a caller's pointer first frees any object this wrapper created,
-                    // so switching ownership does not leak.
-                    pDPxPDSP = m_pDSP;
-                    if (pDPxPDSP != null)
-                    {
-                        Module1.pz(pDPxPDSP);
-                        Module1.delete((void*)pDPxPDSP, 25192ul);
-                    }
-                }
                 m_pDSP = pDSP;
                 m_createdDSP = false;
             }

@@ -57,15 +57,17 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         private bool InSimulationMode()
         {
             RegistryKey key2;
+            RegistryKey key0 = null;
             RegistryKey key1 = null;
             key2 = null;
             object obj2 = null;
             try
             {
                 this.m_simAcqs = 0;
-                // OpenSubKey("Software") returning null would throw here. The catch turns that
-                // into false.
-                key1 = Registry.LocalMachine.OpenSubKey("Software").OpenSubKey("Zalrotor");
+                // OpenSubKey("Software") returning null makes the next line throw. The catch turns
+                // that into false.
+                key0 = Registry.LocalMachine.OpenSubKey("Software");
+                key1 = key0.OpenSubKey("Zalrotor");
                 if (key1 == null)
                 {
                     return false;
@@ -92,6 +94,12 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             }
             catch (Exception)
             {
+            }
+            finally
+            {
+                key2?.Dispose();
+                key1?.Dispose();
+                key0?.Dispose();
             }
             return false;
         }
