@@ -43,9 +43,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         /// Native buffers are released only on an explicit Dispose; a finalizer call with false
         /// frees nothing.
         /// </summary>
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }

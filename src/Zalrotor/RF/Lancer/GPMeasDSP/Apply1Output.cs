@@ -23,9 +23,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             this.Vector = null;
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }

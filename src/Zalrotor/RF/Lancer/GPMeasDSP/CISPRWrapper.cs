@@ -54,7 +54,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                 // The raw block is freed only when oh throws. A null allocation still leaves
                 // m_dspl null, and that is not treated as a failure.
                 if (success == false)
-                    Module1.delete((void*)pCISPR, 1424ul); //Clean up construction
+                    Module1.delete(pCISPR, 1424ul); //Clean up construction
             }
 
 
@@ -102,8 +102,8 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             bool simulation;
 
             RegistryKey rkeySoftware = null;
-            RegistryKey rkeyRSA = null;
             RegistryKey rkeyZalrotor = null;
+            RegistryKey rkeyRSA = null;
             object value = null;
 
             try
@@ -113,19 +113,19 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
 
                 // Obtain the registry storage object
                 rkeySoftware = Registry.LocalMachine.OpenSubKey("Software");
-                rkeyRSA = rkeySoftware.OpenSubKey("Zalrotor");
+                rkeyZalrotor = rkeySoftware.OpenSubKey("Zalrotor");
 
-                if (rkeyRSA == null)
+                if (rkeyZalrotor == null)
                     return false; // RSA registry not created, so no simulation hook
 
                 // The lookup goes Software, then Zalrotor, then RSA under LocalMachine. A missing
                 // key at any level means no simulation.
-                rkeyZalrotor = rkeyRSA.OpenSubKey("RSA");
-                if (rkeyZalrotor == null)
+                rkeyRSA = rkeyZalrotor.OpenSubKey("RSA");
+                if (rkeyRSA == null)
                     return false;
 
                 // extract the value
-                value = rkeyZalrotor.GetValue(@"CISPRSimulation");
+                value = rkeyRSA.GetValue(@"CISPRSimulation");
                 if (value != null)
                 {
                     // The cast throws for any non-DWORD value, and the catch then reports no
@@ -150,8 +150,8 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             finally
             {
                 // Every key opened here is closed on each path.
-                rkeyZalrotor?.Dispose();
                 rkeyRSA?.Dispose();
+                rkeyZalrotor?.Dispose();
                 rkeySoftware?.Dispose();
             }
 
@@ -169,7 +169,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             if (pCISPR != null)
             {
                 NativeMethods.CISPRDetectorDestruct(pCISPR);
-                Module1.delete((void*)pCISPR, 1424ul);
+                Module1.delete(pCISPR, 1424ul);
                 m_dspl = null;
             }
         }

@@ -49,9 +49,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         public virtual unsafe int FFtPerFrame =>
             *((int*) this.m_dpxFrameBuffer);
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 if (!this.m_disposed)
                 {

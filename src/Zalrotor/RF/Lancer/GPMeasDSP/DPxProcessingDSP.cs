@@ -68,7 +68,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                     Module1.pz(pDSP);
                     // The size passed to delete must match the 25192 bytes allocated in
                     // Initialize.
-                    Module1.delete((void*)pDSP, 25192ul);
+                    Module1.delete(pDSP, 25192ul);
                 }
                 m_pDSP = null;
                 m_disposed = true;
@@ -94,8 +94,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             [return: MarshalAs(UnmanagedType.U1)]
             get
             {
-                bool result = true;
-                return (result);
+                return true;
             }
 
             [param: MarshalAs(UnmanagedType.U1)]
@@ -160,7 +159,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                 if (pDPxPDSP != null)
                 {
                     Module1.pz(pDPxPDSP);
-                    Module1.delete((void*)pDPxPDSP, 25192ul);
+                    Module1.delete(pDPxPDSP, 25192ul);
                 }
                 m_pDSP = null;
             }
@@ -192,7 +191,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                     // success is still false only if py threw, and then the raw block is freed so
                     // an exception does not leak it.
                     if (success == false)
-                        Module1.delete((void*)pDPxPDSP, 25192ul); //Clean up construction
+                        Module1.delete(pDPxPDSP, 25192ul); //Clean up construction
                 }
                 m_createdDSP = true;
             }

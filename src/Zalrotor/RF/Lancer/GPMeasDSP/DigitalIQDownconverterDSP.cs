@@ -32,9 +32,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         /// Only an explicit Dispose reaches Destroy; the false path leaves the native downconverter
         /// and its vectors alone.
         /// </summary>
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }

@@ -19,21 +19,18 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
 
         public DigitalSourceMCpp()
         {
-            // A negative span and a minimum int size act as "not set yet" markers, so the first
-            // Apply can tell nothing has been configured.
-            double num1 = -1.0;
-            this.m_origSpan = num1;
-            int num2 = -2147483647;
-            this.m_reqSize = num2;
+            // A negative span and a size of -int.MaxValue act as "not set yet" markers, so the
+            // first Apply can tell nothing has been configured.
+            this.m_origSpan = -1.0;
+            this.m_reqSize = -int.MaxValue;
             this.m_disposed = false;
             this.m_initialized = false;
         }
 
         public IQArray Apply(IQArray iqIn, IQArray iqOut)
         {
-            int num1;
             // The output-count argument from the full overload is discarded here.
-            return this.Apply(iqIn, iqOut, 0, true, 0.0, out num1);
+            return this.Apply(iqIn, iqOut, 0, true, 0.0, out _);
         }
 
         /// <summary>
@@ -97,11 +94,11 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         /// by native code during teardown.
         /// </summary>
         [HandleProcessCorruptedStateExceptions]
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
             // Both branches release native memory, so a finalizer run also frees it, unlike the
             // sibling wrappers.
-            if (A_0)
+            if (disposing)
             {
                 this.ReleaseNative();
             }

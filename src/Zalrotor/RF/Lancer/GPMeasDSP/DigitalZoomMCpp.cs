@@ -17,44 +17,42 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
 
         public unsafe bool Initialize(float origCenterFreq, float origSpan, float origSampFreq)
         {
-            bool flag1;
             try
             {
-                DigitalZoom* zoomPtr2;
+                DigitalZoom* zoom;
                 // The 248 here must match the size passed to OperatorDelete in Destroy, because
                 // the native allocator is sized per call.
-                DigitalZoom* zoomPtr1 = (DigitalZoom*) NativeMethods.OperatorNew(248UL);
-                bool flag2 = false;
-                // If the native constructor throws, flag2 stays false and the raw block is freed,
-                // so nothing leaks; on success ownership passes to pDZ.
+                DigitalZoom* block = (DigitalZoom*) NativeMethods.OperatorNew(248UL);
+                bool success = false;
+                // If the native constructor throws, success stays false and the raw block is
+                // freed, so nothing leaks; on success ownership passes to pDZ.
                 try
                 {
-                    if (zoomPtr1 != null)
+                    if (block != null)
                     {
-                        zoomPtr2 = NativeMethods.DigitalZoomConstruct(zoomPtr1, origCenterFreq, origSpan, origSampFreq);
+                        zoom = NativeMethods.DigitalZoomConstruct(block, origCenterFreq, origSpan, origSampFreq);
                     }
                     else
                     {
                         // A failed allocation leaves pDZ null, and Initialize still reports
                         // success.
-                        zoomPtr2 = null;
+                        zoom = null;
                     }
-                    flag2 = true;
+                    success = true;
                 }
                 finally
                 {
-                    if (!flag2)
+                    if (!success)
                     {
-                        NativeMethods.OperatorDelete(zoomPtr1, 248UL);
+                        NativeMethods.OperatorDelete(block, 248UL);
                     }
                 }
-                this.pDZ = zoomPtr2;
+                this.pDZ = zoom;
             }
             catch (Exception)
             {
                 // Any construction exception leaves m_initialized false.
-                flag1 = false;
-                return flag1;
+                return false;
             }
             this.m_initialized = true;
             return true;
@@ -77,9 +75,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }

@@ -12,31 +12,31 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
 
         public unsafe EMCWrapper()
         {
-            EMCDetector* detectorPtr2;
-            EMCDetector* detectorPtr1 = (EMCDetector*) NativeMethods.OperatorNew(0x660UL);
-            bool flag = false;
+            EMCDetector* detector;
+            EMCDetector* block = (EMCDetector*) NativeMethods.OperatorNew(0x660UL);
+            bool success = false;
             try
             {
-                if (detectorPtr1 != null)
+                if (block != null)
                 {
                     // The detector is built with fixed 1e9 and Gaussian-window arguments.
-                    detectorPtr2 = NativeMethods.EMCDetectorConstruct(detectorPtr1, 1000000000.0, WindowType.Gaussian);
+                    detector = NativeMethods.EMCDetectorConstruct(block, 1000000000.0, WindowType.Gaussian);
                 }
                 else
                 {
-                    detectorPtr2 = null;
+                    detector = null;
                 }
-                flag = true;
+                success = true;
             }
             finally
             {
-                if (!flag)
+                if (!success)
                 {
-                    NativeMethods.OperatorDelete(detectorPtr1, 0x660UL);
+                    NativeMethods.OperatorDelete(block, 0x660UL);
                 }
             }
-            this.m_dspl = detectorPtr2;
-            // The simulation flag is read once at construction, so later registry changes need a
+            this.m_dspl = detector;
+            // The simulation success is read once at construction, so later registry changes need a
             // new wrapper.
             this.m_simulation = this.InSimulationMode();
         }
@@ -56,33 +56,33 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
 
         private bool InSimulationMode()
         {
-            RegistryKey key2;
-            RegistryKey key0 = null;
-            RegistryKey key1 = null;
-            key2 = null;
-            object obj2 = null;
+            RegistryKey rkeyRSA;
+            RegistryKey rkeySoftware = null;
+            RegistryKey rkeyZalrotor = null;
+            rkeyRSA = null;
+            object value = null;
             try
             {
                 this.m_simAcqs = 0;
                 // OpenSubKey("Software") returning null makes the next line throw. The catch turns
                 // that into false.
-                key0 = Registry.LocalMachine.OpenSubKey("Software");
-                key1 = key0.OpenSubKey("Zalrotor");
-                if (key1 == null)
+                rkeySoftware = Registry.LocalMachine.OpenSubKey("Software");
+                rkeyZalrotor = rkeySoftware.OpenSubKey("Zalrotor");
+                if (rkeyZalrotor == null)
                 {
                     return false;
                 }
-                key2 = key1.OpenSubKey("RSA");
-                if (key2 == null)
+                rkeyRSA = rkeyZalrotor.OpenSubKey("RSA");
+                if (rkeyRSA == null)
                 {
                     return false;
                 }
-                obj2 = key2.GetValue("CISPRSimulation");
-                if (obj2 != null)
+                value = rkeyRSA.GetValue("CISPRSimulation");
+                if (value != null)
                 {
                     // The unboxing cast requires a DWORD value. A string value throws and
                     // simulation stays off.
-                    this.m_simAcqs = (int) obj2;
+                    this.m_simAcqs = (int) value;
                 }
                 if (this.m_simAcqs == 0)
                 {
@@ -90,16 +90,16 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                     // is enabled only when the value exists.
                     this.m_simAcqs = 10;
                 }
-                return (obj2 != null);
+                return (value != null);
             }
             catch (Exception)
             {
             }
             finally
             {
-                key2?.Dispose();
-                key1?.Dispose();
-                key0?.Dispose();
+                rkeyRSA?.Dispose();
+                rkeyZalrotor?.Dispose();
+                rkeySoftware?.Dispose();
             }
             return false;
         }
@@ -118,9 +118,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }

@@ -13,43 +13,42 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         /// </summary>
         public static unsafe void CombineSpectrums(int num, VecReal32* pointsIn, FloatArray spectrumOut, DetectorType detector)
         {
-            float num1;
-            int num2;
+            float count;
+            int index;
             switch (detector)
             {
                 // Decimal conversion avoids float rounding error when spectra are averaged many
                 // times.
                 case DetectorType.Average:
-                    num1 = (float) num;
-                    num2 = 0;
-                    if (num2 < NativeMethods.VectorSize((VecBase*) pointsIn))
+                    count = num;
+                    index = 0;
+                    if (index < NativeMethods.VectorSize((VecBase*) pointsIn))
                     {
-                        float num3 = num1 - 1f;
+                        float oldWeight = count - 1f;
                         do
                         {
-                            decimal num4 = AmplitudeConverter.convert((decimal) NativeMethods.VectorValueAt((VecBase*) pointsIn, num2), UnitsType.Watts, UnitsType.MilliWatts);
-                            decimal num5 = AmplitudeConverter.convert((decimal) spectrumOut[num2], UnitsType.Watts, UnitsType.MilliWatts);
-                            decimal num6 = (decimal) num1;
-                            decimal num7 = (((decimal) num3 * num5) + num4) / num6;
-                            spectrumOut[num2] = (float) AmplitudeConverter.convert(num7, UnitsType.MilliWatts, UnitsType.Watts);
-                            num2++;
+                            decimal inMilliWatts = AmplitudeConverter.convert((decimal) NativeMethods.VectorValueAt((VecBase*) pointsIn, index), UnitsType.Watts, UnitsType.MilliWatts);
+                            decimal oldMilliWatts = AmplitudeConverter.convert((decimal) spectrumOut[index], UnitsType.Watts, UnitsType.MilliWatts);
+                            decimal averageMilliWatts = (((decimal) oldWeight * oldMilliWatts) + inMilliWatts) / (decimal) count;
+                            spectrumOut[index] = (float) AmplitudeConverter.convert(averageMilliWatts, UnitsType.MilliWatts, UnitsType.Watts);
+                            index++;
                         }
-                        while (num2 < NativeMethods.VectorSize((VecBase*) pointsIn));
+                        while (index < NativeMethods.VectorSize((VecBase*) pointsIn));
                     }
                     break;
 
                 case DetectorType.Max:
-                    num2 = 0;
-                    if (num2 < NativeMethods.VectorSize((VecBase*) pointsIn))
+                    index = 0;
+                    if (index < NativeMethods.VectorSize((VecBase*) pointsIn))
                     {
                         do
                         {
                             // Max and Min compare raw values in place, so spectrumOut must hold at
                             // least as many points as pointsIn.
-                            spectrumOut[num2] = Math.Max(NativeMethods.VectorValueAt((VecBase*) pointsIn, num2), spectrumOut[num2]);
-                            num2++;
+                            spectrumOut[index] = Math.Max(NativeMethods.VectorValueAt((VecBase*) pointsIn, index), spectrumOut[index]);
+                            index++;
                         }
-                        while (num2 < NativeMethods.VectorSize((VecBase*) pointsIn));
+                        while (index < NativeMethods.VectorSize((VecBase*) pointsIn));
                     }
                     break;
 
@@ -60,17 +59,17 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                     {
                         break;
                     }
-                    num2 = 0;
-                    if (num2 >= NativeMethods.VectorSize((VecBase*) pointsIn))
+                    index = 0;
+                    if (index >= NativeMethods.VectorSize((VecBase*) pointsIn))
                     {
                         break;
                     }
                     do
                     {
-                        spectrumOut[num2] = Math.Min(NativeMethods.VectorValueAt((VecBase*) pointsIn, num2), spectrumOut[num2]);
-                        num2++;
+                        spectrumOut[index] = Math.Min(NativeMethods.VectorValueAt((VecBase*) pointsIn, index), spectrumOut[index]);
+                        index++;
                     }
-                    while (num2 < NativeMethods.VectorSize((VecBase*) pointsIn));
+                    while (index < NativeMethods.VectorSize((VecBase*) pointsIn));
                     break;
                 }
             }

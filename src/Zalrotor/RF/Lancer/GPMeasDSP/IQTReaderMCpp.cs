@@ -18,50 +18,47 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         /// </summary>
         public unsafe bool Initialize(string fileName)
         {
-            bool flag1;
             this.m_fileName = fileName;
             if (fileName.Length == 0)
             {
-                flag1 = false;
-                return flag1;
+                return false;
             }
             // The native reader takes an ANSI char*, so characters outside the code page are lost.
             // The buffer is freed on both exit paths.
             IntPtr hglobal = Marshal.StringToHGlobalAnsi(fileName);
             try
             {
-                IQTReader* readerPtr2;
+                IQTReader* reader;
                 // The size 1168 must match the one used when the reader is deleted.
-                IQTReader* readerPtr1 = (IQTReader*) NativeMethods.OperatorNew(1168UL);
-                bool flag2 = false;
+                IQTReader* block = (IQTReader*) NativeMethods.OperatorNew(1168UL);
+                bool success = false;
                 try
                 {
-                    if (readerPtr1 != null)
+                    if (block != null)
                     {
-                        readerPtr2 = NativeMethods.IQTReaderConstruct(readerPtr1, (sbyte*) hglobal.ToPointer());
+                        reader = NativeMethods.IQTReaderConstruct(block, (sbyte*) hglobal.ToPointer());
                     }
                     else
                     {
                         // When allocation returns null, pIQT stays null but Initialize still
                         // returns true.
-                        readerPtr2 = null;
+                        reader = null;
                     }
-                    flag2 = true;
+                    success = true;
                 }
                 finally
                 {
-                    if (!flag2)
+                    if (!success)
                     {
-                        NativeMethods.OperatorDelete(readerPtr1, 1168UL);
+                        NativeMethods.OperatorDelete(block, 1168UL);
                     }
                 }
-                this.pIQT = readerPtr2;
+                this.pIQT = reader;
             }
             catch (Exception)
             {
                 Marshal.FreeHGlobal(hglobal);
-                flag1 = false;
-                return flag1;
+                return false;
             }
             Marshal.FreeHGlobal(hglobal);
             this.m_initialized = true;
@@ -89,9 +86,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }

@@ -58,25 +58,25 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         {
             // The reference index is clamped into [0, size−1]. An empty input vector would give
             // index −1.
-            int num1 = RSAMath.RoundInt((referenceX - startX) * perPoint) + start;
-            num1 = Math.Max(0, num1);
-            int num2 = NativeMethods.VectorSize((VecBase*) input);
-            num1 = Math.Min(num2 - 1, num1);
-            float num4 = *(NativeMethods.VectorElementAt((VecBase*) input, num1));
-            output.Count = num2;
-            for (int num3 = 0; num3 < num2; num3++)
+            int referenceIndex = RSAMath.RoundInt((referenceX - startX) * perPoint) + start;
+            referenceIndex = Math.Max(0, referenceIndex);
+            int size = NativeMethods.VectorSize((VecBase*) input);
+            referenceIndex = Math.Min(size - 1, referenceIndex);
+            float reference = *(NativeMethods.VectorElementAt((VecBase*) input, referenceIndex));
+            output.Count = size;
+            for (int i = 0; i < size; i++)
             {
-                float num5 = (float) ((double) *(NativeMethods.VectorElementAt((VecBase*) input, num3)) - (double) num4);
+                float difference = *(NativeMethods.VectorElementAt((VecBase*) input, i)) - reference;
                 // Only one 360° fold is applied, so differences beyond ±540° stay out of range.
-                if (num5 < -180f)
+                if (difference < -180f)
                 {
-                    num5 += 360f;
+                    difference += 360f;
                 }
-                else if (num5 > 180f)
+                else if (difference > 180f)
                 {
-                    num5 -= 360f;
+                    difference -= 360f;
                 }
-                output[num3] = num5;
+                output[i] = difference;
             }
         }
 
@@ -86,17 +86,15 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         /// </summary>
         private unsafe void CopyPhaseOutput(VecReal32* input, FloatArray output, int start, double startX, double perPoint, double referenceX)
         {
-            int num1 = RSAMath.RoundInt((referenceX - startX) * perPoint) + start;
-            num1 = Math.Max(0, num1);
-            int num2 = NativeMethods.VectorSize((VecBase*) input);
-            num1 = Math.Min(num2 - 1, num1);
-            float* numPtr1 = NativeMethods.VectorElementAt((VecBase*) input, num1);
-            float num4 = *numPtr1;
-            output.Count = num2;
-            for (int num3 = 0; num3 < num2; num3++)
+            int referenceIndex = RSAMath.RoundInt((referenceX - startX) * perPoint) + start;
+            referenceIndex = Math.Max(0, referenceIndex);
+            int size = NativeMethods.VectorSize((VecBase*) input);
+            referenceIndex = Math.Min(size - 1, referenceIndex);
+            float reference = *(NativeMethods.VectorElementAt((VecBase*) input, referenceIndex));
+            output.Count = size;
+            for (int i = 0; i < size; i++)
             {
-                float* numPtr2 = NativeMethods.VectorElementAt((VecBase*) input, num3);
-                output[num3] = (float) ((double) *numPtr2 - (double) num4);
+                output[i] = *(NativeMethods.VectorElementAt((VecBase*) input, i)) - reference;
             }
         }
 
@@ -118,9 +116,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             this.m_resamplerOutput = null;
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }

@@ -14,33 +14,33 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         /// </summary>
         public unsafe RBWFilter(float maxSpan, float maxFreq)
         {
-            DSPL.RBWFilter* filterPtr2;
-            DSPL.RBWFilter* filterPtr1 = (DSPL.RBWFilter*) NativeMethods.OperatorNew(168UL);
-            bool flag = false;
+            DSPL.RBWFilter* filter;
+            DSPL.RBWFilter* block = (DSPL.RBWFilter*) NativeMethods.OperatorNew(168UL);
+            bool success = false;
             try
             {
-                if (filterPtr1 != null)
+                if (block != null)
                 {
-                    filterPtr2 = NativeMethods.RBWFilterConstruct(filterPtr1, maxSpan, maxFreq);
+                    filter = NativeMethods.RBWFilterConstruct(block, maxSpan, maxFreq);
                 }
                 else
                 {
-                    filterPtr2 = null;
+                    filter = null;
                 }
-                flag = true;
+                success = true;
             }
             finally
             {
-                if (!flag)
+                if (!success)
                 {
-                    NativeMethods.OperatorDelete(filterPtr1, 168UL);
+                    NativeMethods.OperatorDelete(block, 168UL);
                 }
             }
-            this.m_pDspl = filterPtr2;
+            this.m_pDspl = filter;
         }
 
         /// <summary>
-        /// The m_disposed flag makes repeated calls no-ops, so the destructor and delete run at
+        /// The m_disposed success makes repeated calls no-ops, so the destructor and delete run at
         /// most once. The 168 must equal the allocation size.
         /// </summary>
         private unsafe void Destroy()
@@ -57,9 +57,9 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
             }
         }
 
-        protected virtual void Dispose(bool A_0)
+        protected virtual void Dispose(bool disposing)
         {
-            if (A_0)
+            if (disposing)
             {
                 this.Destroy();
             }
