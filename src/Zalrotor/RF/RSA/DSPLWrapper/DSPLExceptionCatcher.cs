@@ -32,19 +32,17 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         /// </summary>
         private static string CreateMessage(Exception e)
         {
-            return CreateReleaseMessage((Exception)e);
+            return CreateReleaseMessage(e);
         }
 
         private static string CreateDebugMessage(Exception e)
         {
-            string temp = e.Message + " StackTrace:" + e.StackTrace;
-            return temp;
+            return e.Message + " StackTrace:" + e.StackTrace;
         }
 
         private static string CreateReleaseMessage(Exception e)
         {
-            string message = e.Message;
-            return message;
+            return e.Message;
         }
 
         /// <summary>

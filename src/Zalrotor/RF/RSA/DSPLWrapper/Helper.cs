@@ -17,7 +17,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		{
 			// Copies the whole native vector, taking the length from its count field rather than
 			// from the managed array.
-			CopyIQ32(i, o, (*i).count, 0);
+			CopyIQ32(i, o, i->count, 0);
 		}
         /// <summary>
         /// Managed to native copies take their length from the source array and start at offset 0.
@@ -28,8 +28,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         }
 		public static unsafe void CopyIQ64(VecCplx64* i, IQDoubleArray o)
 		{
-			int n = (*i).count;
-			CopyIQ64(i, o, n);
+			CopyIQ64(i, o, i->count);
 		}
 
         public static unsafe void CopyFloat(FloatArray i, VecReal32* o)
@@ -38,8 +37,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         }
 		public static unsafe void CopyFloat(VecReal32* i, FloatArray o)
 		{
-			int n = (*i).count;
-			CopyFloat(i, o, n);
+			CopyFloat(i, o, i->count);
 		}
         public static unsafe void CopyDouble(DoubleArray i, VecReal64* o)
         {
@@ -54,8 +52,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		}
 		public static unsafe void CopyDouble(VecReal64* i, DoubleArray o)
 		{
-			int n = (*i).count;
-			CopyDouble(i, o, 0, n);
+			CopyDouble(i, o, 0, i->count);
 		}
 		public static unsafe void CopyShort(ShortArray i, VecInt16* o)
 		{
@@ -63,8 +60,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		}
 		public static unsafe void CopyShort(VecInt16* i, ShortArray o)
 		{
-			int n = (*i).count;
-			CopyShort(i, o, n);
+			CopyShort(i, o, i->count);
 		}
         public static unsafe void CopyInt(IntArray i, VecInt32* o)
         {
@@ -72,8 +68,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         }
 		public static unsafe void CopyInt(VecInt32* i, IntArray o)
 		{
-			int n = (*i).count;
-			CopyInt(i, o, n);
+			CopyInt(i, o, i->count);
 		}
 		public static unsafe void CopyUInt(UIntArray i, VecUInt32* o)
 		{
@@ -81,8 +76,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		}
 		public static unsafe void CopyUInt(VecUInt32* i, UIntArray o)
 		{
-			int n = (*i).count;
-			CopyUInt(i, o, n);
+			CopyUInt(i, o, i->count);
 		}
 		/// <summary>
 		/// Reads unsigned values into a signed array, so the length comes from the native count as
@@ -90,8 +84,7 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		/// </summary>
 		public static unsafe void CopyUIntToInt(VecUInt32* i, IntArray o)
 		{
-			int count = (*i).count;
-			CopyUIntToInt(i, o, count);
+			CopyUIntToInt(i, o, i->count);
 		}
 		#endregion
 		#region Copies

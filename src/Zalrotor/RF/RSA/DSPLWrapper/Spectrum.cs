@@ -61,12 +61,12 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 
 		public unsafe void SetUnit(DSPL.PowerUnit unit)
 		{
-			(*m_pDspl).unit = unit;
+			m_pDspl->unit = unit;
 		}
 
 		public unsafe int GetSize()
 		{
-			return (*m_pDspl).size;
+			return m_pDspl->size;
 		}
 
 		/// <summary>
@@ -76,9 +76,8 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		public unsafe void Apply(FloatArray dst, FloatArray src)
 		{
 			Helper.CopyFloat(src, m_vecReal32In);
-            VecReal32* vecReal32Out = m_vecReal32Out;
-			Module1.ApplyBase32PowerSpec(m_pDspl, vecReal32Out, m_vecReal32In);
-			Helper.CopyFloat(m_vecReal32Out, dst, vecReal32Out->count);
+			Module1.ApplyBase32PowerSpec(m_pDspl, m_vecReal32Out, m_vecReal32In);
+			Helper.CopyFloat(m_vecReal32Out, dst, m_vecReal32Out->count);
 		}
 
 		/// <summary>
@@ -87,9 +86,8 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 		public unsafe void Apply(FloatArray dst, IQArray src)
 		{
 			Helper.CopyIQ32(src, m_vecCplx32In);
-            VecReal32* vecReal32Out = m_vecReal32Out;
-			Module1.ApplyBase32PowerSpec(m_pDspl, vecReal32Out, m_vecCplx32In);
-			Helper.CopyFloat(m_vecReal32Out, dst, vecReal32Out->count);
+			Module1.ApplyBase32PowerSpec(m_pDspl, m_vecReal32Out, m_vecCplx32In);
+			Helper.CopyFloat(m_vecReal32Out, dst, m_vecReal32Out->count);
 		}
 		// ----- private members
 		private unsafe void Init()

@@ -386,21 +386,21 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
 
         /// <summary>
         ///     Converts RMS voltage in Vrms to RMS power in Watts.
-        /// <param name="voltageInWatt">Power value in Watts returned by the method.</param>
+        /// <param name="powerInWatt">Power value in Watts returned by the method.</param>
         ///<param name="voltageInVolt">Voltage in Vrms to be converted.</param>
         /// </summary>
-        public static void Volt2Watt(DoubleArray voltageInWatt, DoubleArray voltageInVolt)
+        public static void Volt2Watt(DoubleArray powerInWatt, DoubleArray voltageInVolt)
         {
             // Despite its name, the first argument receives power in watts computed from RMS
             // volts.
-            voltageInWatt.Count = voltageInVolt.Count;
+            powerInWatt.Count = voltageInVolt.Count;
             for (var i = 0; i < voltageInVolt.Count; i++)
             {
                 var voltageInVolts = voltageInVolt[i];
                 // The load impedance used to turn volts into watts is applied inside
                 // Module1.Volt2Watt, not here.
-                var voltageInWatts = Module1.Volt2Watt(voltageInVolts);
-                voltageInWatt[i] = voltageInWatts;
+                var powerInWatts = Module1.Volt2Watt(voltageInVolts);
+                powerInWatt[i] = powerInWatts;
             }
         }
 
@@ -408,28 +408,28 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         ///     Converts RMS voltage in Vrms to RMS power in Watts.
         /// </summary>
         /// <param name="voltageInVolt">Voltage in Vrms to be converted.</param>
-        /// <return name="voltageInWatt">Power value in Watts.</return>
+        /// <return name="powerInWatt">Power value in Watts.</return>
         public static double Volt2Watt(double voltageInVolt)
         {
             // Single RMS voltage to watts, forwarded to Module1.
-            var voltageInWatt = Module1.Volt2Watt(voltageInVolt);
-            return voltageInWatt;
+            var powerInWatt = Module1.Volt2Watt(voltageInVolt);
+            return powerInWatt;
         }
 
         /// <summary>
         ///     Converts RMS voltage in Vrms to RMS power in Watts.
-        /// <param name="voltageInWatt">Power value in Watts returned by the method.</param>
+        /// <param name="powerInWatt">Power value in Watts returned by the method.</param>
         ///<param name="voltageInVolt">Voltage in Vrms to be converted.</param>
         /// </summary>
-        public static void Volt2Watt(FloatArray voltageInWatt, FloatArray voltageInVolt)
+        public static void Volt2Watt(FloatArray powerInWatt, FloatArray voltageInVolt)
         {
             // Float version; output count taken from the voltage input.
-            voltageInWatt.Count = voltageInVolt.Count;
+            powerInWatt.Count = voltageInVolt.Count;
             for (var i = 0; i < voltageInVolt.Count; i++)
             {
                 var voltageInVolts = voltageInVolt[i];
-                var voltageInWatts = Module1.Volt2Watt(voltageInVolts);
-                voltageInWatt[i] = voltageInWatts;
+                var powerInWatts = Module1.Volt2Watt(voltageInVolts);
+                powerInWatt[i] = powerInWatts;
             }
         }
 
@@ -437,29 +437,29 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         ///     Converts RMS voltage in Vrms to RMS power in Watts.
         /// </summary>
         /// <param name="voltageInVolt">Voltage in Vrms to be converted.</param>
-        /// <return name="voltageInWatt">Power value in Watts.</return>
+        /// <return name="powerInWatt">Power value in Watts.</return>
         public static float Volt2Watt(float voltageInVolt)
         {
             // Float pass-through for one RMS voltage.
-            var voltageInWatt = Module1.Volt2Watt(voltageInVolt);
-            return voltageInWatt;
+            var powerInWatt = Module1.Volt2Watt(voltageInVolt);
+            return powerInWatt;
         }
 
         /// <summary>
         ///     Converts RMS power in Watts to RMS voltage in Vrms.
-        /// <param name="powerInVolt">Voltage in Vrms returned by the method. </param>
+        /// <param name="voltageInVolt">Voltage in Vrms returned by the method. </param>
         ///<param name="powerInWatt">Power in Watts to be converted.</param>
         /// </summary>
-        public static void Watt2Volt(DoubleArray powerInVolt, DoubleArray powerInWatt)
+        public static void Watt2Volt(DoubleArray voltageInVolt, DoubleArray powerInWatt)
         {
             // Despite its name, the first argument receives RMS volts computed from watts.
-            powerInVolt.Count = powerInWatt.Count;
+            voltageInVolt.Count = powerInWatt.Count;
             for (var i = 0; i < powerInWatt.Count; i++)
             {
                 var powerInWatts = powerInWatt[i];
                 // Inverse of Volt2Watt; the same Module1 scaling applies in reverse.
-                var powerInVolts = Module1.Watt2Volt(powerInWatts);
-                powerInVolt[i] = powerInVolts;
+                var voltageInVolts = Module1.Watt2Volt(powerInWatts);
+                voltageInVolt[i] = voltageInVolts;
             }
         }
 
@@ -467,28 +467,28 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         ///     Converts RMS power in Watts to RMS voltage in Vrms.
         /// </summary>
         /// <param name="powerInWatt">Power in Watts to be converted.</param>
-        /// <return name="powerInVolt">Voltage in Vrms.</return>
+        /// <return name="voltageInVolt">Voltage in Vrms.</return>
         public static double Watt2Volt(double powerInWatt)
         {
             // Single watts value to RMS volts, forwarded to Module1.
-            var powerInVolt = Module1.Watt2Volt(powerInWatt);
-            return powerInVolt;
+            var voltageInVolt = Module1.Watt2Volt(powerInWatt);
+            return voltageInVolt;
         }
 
         /// <summary>
         ///     Converts RMS power in Watts to RMS voltage in Vrms.
-        /// <param name="powerInVolt">Voltage in Vrms returned by the method. </param>
+        /// <param name="voltageInVolt">Voltage in Vrms returned by the method. </param>
         ///<param name="powerInWatt">Power in Watts to be converted.</param>
         /// </summary>
-        public static void Watt2Volt(FloatArray powerInVolt, FloatArray powerInWatt)
+        public static void Watt2Volt(FloatArray voltageInVolt, FloatArray powerInWatt)
         {
             // Float array form, sized before filling.
-            powerInVolt.Count = powerInWatt.Count;
+            voltageInVolt.Count = powerInWatt.Count;
             for (var i = 0; i < powerInWatt.Count; i++)
             {
                 var powerInWatts = powerInWatt[i];
-                var powerInVolts = Module1.Watt2Volt(powerInWatts);
-                powerInVolt[i] = powerInVolts;
+                var voltageInVolts = Module1.Watt2Volt(powerInWatts);
+                voltageInVolt[i] = voltageInVolts;
             }
         }
 
@@ -496,12 +496,12 @@ namespace Zalrotor.RF.RSA.DSPLWrapper
         ///     Converts RMS power in Watts to RMS voltage in Vrms.
         /// </summary>
         /// <param name="powerInWatt">Power in Watts to be converted.</param>
-        /// <return name="powerInVolt">Voltage in Vrms.</return>
+        /// <return name="voltageInVolt">Voltage in Vrms.</return>
         public static float Watt2Volt(float powerInWatt)
         {
             // Float pass-through for one watts value.
-            var powerInVolt = Module1.Watt2Volt(powerInWatt);
-            return powerInVolt;
+            var voltageInVolt = Module1.Watt2Volt(powerInWatt);
+            return voltageInVolt;
         }
 
 
