@@ -36,7 +36,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
                 }
             }
             this.m_dspl = detector;
-            // The simulation success is read once at construction, so later registry changes need a
+            // The simulation flag is read once at construction, so later registry changes need a
             // new wrapper.
             this.m_simulation = this.InSimulationMode();
         }

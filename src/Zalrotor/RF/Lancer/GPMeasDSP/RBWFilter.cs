@@ -40,7 +40,7 @@ namespace Zalrotor.RF.Lancer.GPMeasDSP
         }
 
         /// <summary>
-        /// The m_disposed success makes repeated calls no-ops, so the destructor and delete run at
+        /// The m_disposed flag makes repeated calls no-ops, so the destructor and delete run at
         /// most once. The 168 must equal the allocation size.
         /// </summary>
         private unsafe void Destroy()
